@@ -38,7 +38,7 @@ namespace GALREVAN.APIGateway.Exceptions
                 var result = JsonSerializer.Serialize(new
                 {
                     Message = ex?.Message,
-                    errorDetail = ex.Data
+                    errorDetail = ex.ErrorDetail
                 });
 
                 await response.WriteAsync(result);
